@@ -1,0 +1,5 @@
+namespace Hiwitt.Utilities {
+    public static class CommonDataHost {
+        public static object Data;
+    }
+}
