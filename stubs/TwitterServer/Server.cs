@@ -19,7 +19,7 @@ namespace TwitterServer {
         private readonly XElement data;
 
         public Server(int port) {
-            this.data = XElement.Load(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "twitter-data.xml"));
+            this.data = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "twitter-data.xml"));
             this.listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
