@@ -115,10 +115,10 @@ namespace Hiwitt {
                 int length = 140 - this.txtBoxStatus.Text.Trim().Length;
                 this.labelLength.Text = length.ToString();
                 if (length < 0) {
-                    this.labelLength.ForeColor = Color.Red;
+                    this.labelLength.LinkColor = Color.Red;
                     this.btnUpdate.Enabled = false;
                 } else {
-                    this.labelLength.ForeColor = Color.Gray;
+                    this.labelLength.LinkColor = Color.Gray;
                     if (length != 140) {
                         this.btnUpdate.Enabled = true;
                     }
@@ -441,10 +441,10 @@ namespace Hiwitt {
             int length = 140 - this.txtBoxDM.Text.Trim().Length;
             this.labelDM.Text = length.ToString();
             if (length < 0) {
-                this.labelDM.ForeColor = Color.Red;
+                this.labelDM.LinkColor = Color.Red;
                 this.btnDMSend.Enabled = false;
             } else {
-                this.labelDM.ForeColor = Color.Gray;
+                this.labelDM.LinkColor = Color.Gray;
                 if (length != 140) {
                     this.btnDMSend.Enabled = true;
                 }
@@ -812,7 +812,7 @@ namespace Hiwitt {
             // labelLength
             // 
             this.labelLength.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
-            this.labelLength.ForeColor = System.Drawing.Color.Gray;
+            this.labelLength.LinkColor = System.Drawing.Color.Gray;
             this.labelLength.Location = new System.Drawing.Point(3, 86);
             this.labelLength.Name = "labelLength";
             this.labelLength.Size = new System.Drawing.Size(91, 40);
@@ -1015,7 +1015,7 @@ namespace Hiwitt {
             // labelDM
             // 
             this.labelDM.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
-            this.labelDM.ForeColor = System.Drawing.Color.Gray;
+            this.labelDM.LinkColor = System.Drawing.Color.Gray;
             this.labelDM.Location = new System.Drawing.Point(3, 86);
             this.labelDM.Name = "labelDM";
             this.labelDM.Size = new System.Drawing.Size(103, 39);

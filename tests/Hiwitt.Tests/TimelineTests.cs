@@ -35,7 +35,7 @@ namespace Hiwitt.Tests {
             using (App app = new App()) {
                 app.Do(() => app.Get<TextBox>("txtBoxStatus").Text = new string('あ', 141));
                 app.Until(f => app.Get<LinkLabel>("labelLength").Text == "-1");
-                Assert.Equal(Color.Red, app.On(() => app.Get<LinkLabel>("labelLength").ForeColor));
+                Assert.Equal(Color.Red, app.On(() => app.Get<LinkLabel>("labelLength").LinkColor));
                 Assert.False(app.On(() => app.Get<Button>("btnUpdate").Enabled));
                 app.Do(() => App.Raise(app.Get<LinkLabel>("labelLength"), "OnClick"));
                 app.Until(f => app.Get<TextBox>("txtBoxStatus").Text == "" && app.Get<LinkLabel>("labelLength").Text == "140");
