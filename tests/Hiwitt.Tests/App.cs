@@ -35,6 +35,7 @@ namespace Hiwitt.Tests {
             Environment.SetEnvironmentVariable("TWITTER_API_URL", "http://127.0.0.1:" + port + "/");
             this.thread = new Thread(Program.Main);
             this.thread.SetApartmentState(ApartmentState.STA);
+            this.thread.IsBackground = true;
             this.thread.Start();
             if (id != null) {
                 this.WaitForMain();
@@ -71,7 +72,11 @@ namespace Hiwitt.Tests {
         }
 
         public void Select(string list, string text) {
-            this.Do(() => this.Get<ListView>(list).Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true);
+            this.Until(f => {
+                ListView view = this.Get<ListView>(list);
+                view.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
+                return view.SelectedIndices.Count > 0;
+            });
         }
 
         public T On<T>(Func<T> read) {
@@ -91,11 +96,14 @@ namespace Hiwitt.Tests {
 
         public static string[] CloseMessageBox(DialogResult answer = DialogResult.OK) {
             Form box = WaitForForm("MessageBoxForm");
-            return (string[])box.Invoke(new Func<string[]>(() => {
+            string[] texts = (string[])box.Invoke(new Func<string[]>(() => {
                 string[] shown = { box.Text, (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box) };
                 box.DialogResult = answer;
                 return shown;
             }));
+            // The window is closed only from its own loop: closed inside the box's loop, it would leave the program running.
+            Until(() => !box.Modal);
+            return texts;
         }
 
         public void Exit() {
@@ -105,7 +113,7 @@ namespace Hiwitt.Tests {
 
         public void Dispose() {
             if (this.thread.IsAlive && this.Form != null) {
-                this.Form.BeginInvoke(new Action(Application.Exit));
+                this.Form.BeginInvoke(new Action(this.Form.Close));
                 this.thread.Join(20000);
             }
             if (this.server != null) {
