@@ -25,9 +25,12 @@ namespace Hiwitt.Tests {
             }
             string saved = File.ReadAllText(App.SettingsFile);
             Assert.Contains("<TwitterID>hiwitt</TwitterID>", saved);
-            Assert.Contains("<TwitterPassword>hiwitt-pass</TwitterPassword>", saved);
-            using (App app = new App("hiwitt", "hiwitt-pass")) {
+            Assert.DoesNotContain("hiwitt-pass", saved);
+            using (App app = new App(null)) {
+                app.WaitForMain();
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "LoginForm");
+                app.Click("menuItemUpdateTimeLine");
+                app.Until(f => app.Get<ListView>("timeLine").Items.Count > 0);
             }
         }
 
