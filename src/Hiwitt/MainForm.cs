@@ -213,13 +213,13 @@ namespace Hiwitt {
                         return (int)Math.Round((one.CreatedDate - two.CreatedDate).TotalSeconds, 0);
                     };
                     this.statuses.Sort(comparison);
-                    this.lastStatus = new long?(this.lastStatus.HasValue ? this.lastStatus.GetValueOrDefault() : 0L);
+                    this.lastStatus = this.lastStatus ?? 0L;
                     foreach (Dimebrain.TweetSharp.Model.TwitterStatus status in this.statuses) {
                         ListViewItem item = new ListViewItem(status.User.ScreenName);
                         item.Tag = status;
                         item.SubItems.Add(status.Text);
                         this.timeLine.Items.Insert(0, item);
-                        this.lastStatus = new long?(Math.Max(this.lastStatus.Value, status.Id));
+                        this.lastStatus = Math.Max(this.lastStatus.Value, status.Id);
                     }
                     while (this.timeLine.Items.Count > this.TIMELINE_MAX) {
                         this.timeLine.Items.RemoveAt(this.timeLine.Items.Count - 1);
@@ -305,7 +305,7 @@ namespace Hiwitt {
                         this.txtBoxLocation.Text = user.Location;
                         this.txtBoxProfileScreenName.Text = user.ScreenName;
                         this.txtBoxBiography.Text = user.Description;
-                        if (user.IsFollowing.HasValue && !user.IsFollowing.GetValueOrDefault()) {
+                        if (user.IsFollowing == false) {
                             this.labelFollow.Enabled = true;
                             this.labelFollow.Tag = user;
                             this.labelFollow.Text = "フォローする";
